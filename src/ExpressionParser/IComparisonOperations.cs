@@ -1,0 +1,15 @@
+namespace ExpressionParser
+{
+    public interface IComparisonOperations
+    {
+        /// <summary>
+        /// Comparisons return an IOperand result, not a bool.
+        /// </summary>
+        IOperand EqualTo(IOperand rhs);
+        IOperand NotEqualTo(IOperand rhs);
+        IOperand LessThan(IOperand rhs);
+        IOperand LessThanOrEqualTo(IOperand rhs);
+        IOperand GreaterThan(IOperand rhs);
+        IOperand GreaterThanOrEqualTo(IOperand rhs);
+    }
+}

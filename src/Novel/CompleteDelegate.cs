@@ -1,0 +1,7 @@
+namespace Novel
+{
+    /// <summary>
+    /// 完了時デリゲート
+    /// </summary>
+    public delegate void CompleteDelegate();
+}
