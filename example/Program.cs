@@ -88,9 +88,10 @@ public static class Program {
 		Engine.Start("Logo");
 		string line;
 		while((line = Console.ReadLine()) != null){
-			string[] word = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if(word.Length == 0 || word[0].StartsWith("#")) continue;
 			try {
-				if(word.Length > 0) Run(word, line.Split('#')[0].Trim());
+				Run(word, line.Trim());
 			} catch(Exception) {
 				Console.WriteLine("can't read: " + line);
 			}

@@ -12,10 +12,11 @@ public class StoreTests : GameTest {
 	[Fact]
 	public void StoreButtonBuysTheBananaOnlyWhenPaid(){
 		Engine.Start("Logo");
-		Run();
-		Assert.Contains("リストア成功 : 未購入", Log);
 		Assert.False(Button().enabled);
 		RegretStoreScript.getInstance().showButton();
+		Click(640, 360);
+		Assert.Contains("Exception : no virtual item with id banana", Log);
+		Assert.Contains("リストア成功 : 未購入", Log);
 		Assert.True(Button().enabled && Button().GetComponent<BoxCollider2D>().enabled);
 		Click(640, 360);
 		Assert.Equal(0, StoreInventory.GetItemBalance(RegretStoreAsset.BANANA_ITEM_ID));

@@ -18,8 +18,6 @@ namespace UnityEngine {
 		public static bool operator ==(Object a, Object b){ return Alive(a) ? ReferenceEquals(a, b) : !Alive(b); }
 		public static bool operator !=(Object a, Object b){ return !(a == b); }
 		public static implicit operator bool(Object o){ return Alive(o); }
-		public override bool Equals(object o){ return base.Equals(o); }
-		public override int GetHashCode(){ return base.GetHashCode(); }
 
 		public static void Destroy(Object o){ Engine.doomed.Add(o); }
 		public static void DestroyObject(Object o){ Destroy(o); }
