@@ -2,7 +2,6 @@
 // from the game's classes and the stand-ins, then plays the game from typed input.
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using Novel;
 using UnityEngine;
@@ -100,23 +99,23 @@ public static class Program {
 	}
 
 	static void Run(string[] word, string line){
-		float[] n = word.Skip(1).Select(w => float.TryParse(w, out float f) ? f : 0).ToArray();
+		Func<int, float> n = i => float.Parse(word[i]);
 		switch(word[0]){
 		case "wait":
-			for(int i = 0; i < n[0] * 60; i++) Engine.Frame(step);
+			for(int i = 0; i < n(1) * 60; i++) Engine.Frame(step);
 			break;
 		case "key":
 			Input.keysDown.Add(Enum.Parse<KeyCode>(word[1]));
 			Engine.Frame(step);
 			break;
 		case "click":
-			Drag(n[0], n[1], n[0], n[1], 0);
+			Drag(n(1), n(2), n(1), n(2), 0);
 			break;
 		case "drag":
-			Drag(n[0], n[1], n[2], n[3], 10);
+			Drag(n(1), n(2), n(3), n(4), 10);
 			break;
 		case "touch":
-			Input.touches = new[] { new Touch { phase = Enum.Parse<TouchPhase>(word[1]), position = new Vector2(n[1], n[2]) } };
+			Input.touches = new[] { new Touch { phase = Enum.Parse<TouchPhase>(word[1]), position = new Vector2(n(2), n(3)) } };
 			Engine.Frame(step);
 			break;
 		case "tag":
