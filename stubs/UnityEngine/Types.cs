@@ -52,7 +52,7 @@ namespace UnityEngine {
 
 	public enum KeyCode { Space, C, D }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Ended, Canceled }
 
 	public struct Touch {
 		public Vector2 position;
