@@ -51,9 +51,11 @@ public static class Levels {
 		return store.AddComponent<RegretStoreScript>();
 	}
 
-	// Pages 12.8 apart with one picture each; the pictures come before the strip, so a picture
-	// reads a click before the strip selects it.
+	// Pages 12.8 apart with one picture each; the strip comes first, so it reads a click before
+	// the pictures do.
 	static GameObject Gallery(){
+		GameObject root = new GameObject("GalleryRoot") { tag = "GalleryRoot" };
+		Serialize(root.AddComponent<GalleryRoot>(), "flickInterval", 1f);
 		Transform[] pages = new Transform[4];
 		for(int i = 0; i < 4; i++){
 			pages[i] = new GameObject("Page" + i).transform;
@@ -66,8 +68,6 @@ public static class Levels {
 			picture.AddComponent<BoxCollider2D>().size = new Vector2(12.8f, 7.2f);
 			Serialize(picture.AddComponent<GalleryImage>(), "diffImages", new[] { new Sprite { name = "picture" + i + "a" }, new Sprite { name = "picture" + i + "b" } });
 		}
-		GameObject root = new GameObject("GalleryRoot") { tag = "GalleryRoot" };
-		Serialize(root.AddComponent<GalleryRoot>(), "flickInterval", 1f);
 		foreach(Transform page in pages) page.parent = root.transform;
 		return root;
 	}

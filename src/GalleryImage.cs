@@ -18,6 +18,7 @@ public class GalleryImage : MonoBehaviour {
 	private Sprite defaultSprite;
 	private GameObject GalleryRoot;
 	private bool isSelected;
+	private int selectedFrame;
 	private Vector3 defaultPos;
 
 	private Vector3 defaultScale;
@@ -40,8 +41,8 @@ public class GalleryImage : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Clicks only advance once the image is selected; the first selection arrives as the
-		// "selected" message from GalleryRoot.
-		if(isSelected == false) return;
+		// "selected" message from GalleryRoot, and the click that made it is not counted again.
+		if(isSelected == false || Time.frameCount == selectedFrame) return;
 		if(Input.GetMouseButtonDown(0))
 		{
 			onSelected();
@@ -75,6 +76,7 @@ public class GalleryImage : MonoBehaviour {
 			}
 		}else{
 			isSelected = true;
+			selectedFrame = Time.frameCount;
 			// Swiping stops while this image is enlarged.
 			GalleryRoot.SendMessage("stopFlick");
 			iTween.MoveTo (this.gameObject, Vector3.zero - new Vector3(0, 0, 1), animTime);

@@ -115,8 +115,8 @@ public class GalleryRoot : MonoBehaviour {
 
 	void goNextPage()
 	{
-		// Pages run 0..3, and at either end the strip snaps back instead of moving further.
-		if(nowPage == 3)
+		// Pages run 0..lastPage, and at either end the strip snaps back instead of moving further.
+		if(nowPage == lastPage)
 		{
 			turnPage();
 		}else{

@@ -50,14 +50,16 @@ public class StoryTests : GameTest {
 	}
 
 	[Fact]
-	public void ImageShowPlacesWaitsAndSwapsTheGalleryButtonAfterAClear(){
-		Story("[image_new name=a storage=a y=2]", "[image_new name=button_Gallery storage=button_Gallery tag=button x=4 y=-3]", "[image_new name=button_Start storage=button_Start tag=button x=-4]",
-			"[image_show name=a x=1 wait=false]", "One", "[image_show tag=button]", "Two");
-		Assert.True(StatusManager.isMessageShowing);
+	public void ImageShowPlacesWaitsOnceAndSwapsTheGalleryButtonAfterAClear(){
+		Story("[image_new name=a storage=a y=2 tag=t]", "[image_new name=e storage=e tag=t]", "[image_new name=button_Gallery storage=button_Gallery tag=button x=4 y=-3]", "[image_new name=button_Start storage=button_Start tag=button x=-4]",
+			"[image_show tag=t x=1 wait=false]", "[image_show name=e]", "One", "[image_show tag=button]", "Two");
+		Run(0.5f);
+		Assert.DoesNotContain("One", Log);
 		Assert.Equal(new Vector3(1, 2, 0).ToString(), Image("a").getObject().transform.position.ToString());
 		Assert.True(Image("a").getObject().GetComponent<SpriteRenderer>().enabled);
 		ClearChecker.Instance.Clear();
 		Run(1);
+		Assert.Contains("One", Log);
 		Click(640, 360);
 		Run(0.5f);
 		Click(640, 360);
@@ -70,19 +72,17 @@ public class StoryTests : GameTest {
 	}
 
 	[Fact]
-	public void StopVoiceHoldsClicksUntilTheStopCompletesOnlyWithWait(){
+	public void StopVoiceGoesOnWhenTheStopCompletesOrAtOnceWithoutWait(){
 		Story("[stopvoice2 storage=v1 time=1]", "One", "[stopvoice2 wait=false]", "Two");
 		Click(640, 360);
 		Run(0.5f);
 		Assert.DoesNotContain("One", Log);
 		Run(0.6f);
-		Next();
 		Assert.Contains("stop Voice : novel/data/voice/v1\n", Log);
 		Assert.Contains("One", Log);
-		Click(640, 360);
-		Click(640, 360);
+		Next();
 		Assert.Contains("stop Voice : \n", Log);
-		Assert.True(StatusManager.isMessageShowing);
+		Assert.Contains("Two", Log);
 	}
 
 	[Fact]
@@ -95,8 +95,10 @@ public class StoryTests : GameTest {
 	}
 
 	[Fact]
-	public void ModGalleryButtonSwapsTheButtonOnlyAfterAClear(){
-		Story("[image_new name=button_Gallery storage=button_Gallery]", "[mod_gallery_button]");
+	public void ModGalleryButtonGoesOnAndSwapsTheButtonOnlyAfterAClear(){
+		Story("[image_new name=button_Gallery storage=button_Gallery]", "[mod_gallery_button]", "One");
+		Run(0.1f);
+		Assert.Contains("One", Log);
 		Assert.Equal("button_Gallery", Image("button_Gallery").getParam("storage"));
 		ClearChecker.Instance.Clear();
 		Load("Player");

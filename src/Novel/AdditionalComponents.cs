@@ -22,10 +22,12 @@ namespace Novel {
 		
 		public override void start(){
 			// The title's gallery button image is swapped only after a clear; otherwise the button
-			// is left unchanged.
+			// is left unchanged and the scenario goes on.
 			if(ClearChecker.Instance.getIsClear() == true)
 			{
 				gameManager.startTag("[image_mod name=\"button_Gallery\" storage=\"title_Gallery\"]");
+			}else{
+				gameManager.nextOrder();
 			}
 		}
 	}

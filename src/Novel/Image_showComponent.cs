@@ -47,10 +47,9 @@ namespace Novel{
 				image.setPosition(x,y,z);
 
 				StatusManager.enableNextOrder = false;
-				// Without wait the script is advanced once per image in the loop.
+				// Without wait the script is advanced once, after the loop.
 				if(param["wait"] == "false"){
 					StatusManager.enableNextOrder = true;
-					gameManager.nextOrder();
 				}else{
 
 					// Only the first image gets the finish callback, so a group releases the
@@ -69,6 +68,10 @@ namespace Novel{
 
 				image.show(time,type);
 
+			}
+
+			if(param["wait"] == "false"){
+				gameManager.nextOrder();
 			}
 
 		}

@@ -37,6 +37,7 @@ namespace Novel{
 			// Without wait the script continues at once, and the later callback changes nothing.
 			if(param["wait"] != "true"){
 				StatusManager.enableNextOrder = true;
+				gameManager.nextOrder();
 			}
 
 		}
@@ -48,6 +49,7 @@ namespace Novel{
 				if(!endComplete){
 					endComplete = true;
 					StatusManager.enableNextOrder = true;
+					gameManager.nextOrder();
 				}
 			}
 		}

@@ -148,12 +148,23 @@ namespace UnityEngine {
 
 		public static void Frame(float step){
 			Time.deltaTime = step;
+			Time.frameCount++;
 			if(Input.GetMouseButtonDown(0)){
 				Collider2D hit = Physics2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 				pressed = hit ? hit.gameObject : null;
 				if(pressed) pressed.SendMessage("OnMouseDown");
 			}
 			if(Input.GetMouseButtonUp(0) && pressed) pressed.SendMessage("OnMouseUp");
+			// As in the engine, every script that is there at the frame's start gets Start before
+			// any Update; one added during the frame starts before its first Update.
+			foreach(GameObject g in objects.ToArray()){
+				foreach(MonoBehaviour m in g.GetComponents<MonoBehaviour>()){
+					if(m.enabled && !m.destroyed && !m.started){
+						m.started = true;
+						m.Call("Start");
+					}
+				}
+			}
 			foreach(GameObject g in objects.ToArray()){
 				foreach(MonoBehaviour m in g.GetComponents<MonoBehaviour>()){
 					if(!m.enabled || m.destroyed) continue;

@@ -43,6 +43,7 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime;
+		public static int frameCount;
 	}
 
 	public static class Debug {
