@@ -30,8 +30,8 @@ public class GalleryImage : MonoBehaviour {
 	void Start () {
 		spriteRenderer = GetComponent<SpriteRenderer>();
 		defaultSprite = spriteRenderer.sprite;
-		// The rest position takes x and z from the parent's local position and y from this
-		// object's world position.
+		// The rest position takes x and z from the parent's local position, which the restore
+		// puts back on the strip's current position, and y from this object's world position.
 		defaultPos = transform.parent.localPosition;
 		defaultPos.y = transform.position.y;
 		defaultScale = this.transform.localScale;
@@ -66,7 +66,7 @@ public class GalleryImage : MonoBehaviour {
 			isSelected = false;
 			spriteRenderer.sprite = defaultSprite;
 			DiffCount = 0;
-			iTween.MoveTo (this.gameObject, defaultPos + new Vector3(0, 0, 1), animTime);
+			iTween.MoveTo (this.gameObject, defaultPos + GalleryRoot.transform.position + new Vector3(0, 0, 1), animTime);
 			Hashtable table = new Hashtable();
 			table.Add("scale", defaultScale);
 			table.Add("time", animTime);

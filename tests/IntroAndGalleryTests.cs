@@ -73,5 +73,9 @@ public class IntroAndGalleryTests : GameTest {
 		Program.Drag(1000, 100, 600, 100, 5);
 		Run(1.1f);
 		Assert.Equal(-12.8f, strip.position.x, 3);
+		picture = Physics2D.OverlapPoint(new Vector2(0, 0.5f)).transform;
+		for(int i = 0; i < 4; i++) Click(640, 410);
+		Run(1.1f);
+		Assert.Equal("(0.0, 0.5, 1.0) (0.5, 0.5, 1.0)", picture.position + " " + picture.localScale);
 	}
 }
