@@ -3,8 +3,8 @@ using Soomla.Store;
 public class RegretStoreAsset : IStoreAssets
 {
 	/// <summary>
-	/// Must match the item id and market product id given to BANANA_NONCONS, because buy and
-	/// balance lookups use this constant.
+	/// The item id of BANANA_NONCONS, the same as its market product id; buy and balance lookups
+	/// use this constant.
 	/// </summary>
 	public const string BANANA_ITEM_ID = "banana";
 
@@ -14,7 +14,7 @@ public class RegretStoreAsset : IStoreAssets
 	public static LifetimeVG BANANA_NONCONS = new LifetimeVG(
 		"バナナ",  							// name
 			"食べられないバナナ", 				// description
-			"banana",
+			BANANA_ITEM_ID,
 			new PurchaseWithMarket(new MarketItem("banana", MarketItem.Consumable.NONCONSUMABLE, 0.99)));
 
 

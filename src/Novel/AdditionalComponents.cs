@@ -72,11 +72,11 @@ namespace Novel {
 		public override void start(){
 
 			Debug.Log("check first story flg");
-			Debug.Log("store num : " + StoreInventory.GetItemBalance("banana"));
+			Debug.Log("store num : " + StoreInventory.GetItemBalance(RegretStoreAsset.BANANA_ITEM_ID));
 			
-			// Owning at least one "banana" jumps to scene1_01; otherwise the scenario returns to
+			// Owning at least one banana jumps to scene1_01; otherwise the scenario returns to
 			// the title.
-			if(StoreInventory.GetItemBalance("banana") >= 1)
+			if(StoreInventory.GetItemBalance(RegretStoreAsset.BANANA_ITEM_ID) >= 1)
 			{
 				gameManager.startTag("[jump file=#scene1_01 scene=new]");
 			}else{
