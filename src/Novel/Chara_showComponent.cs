@@ -43,8 +43,8 @@ namespace Novel{
 			List<string> nameList = new List<string>();
 			nameList.Add(name);
 
-			foreach(string name2 in nameList){
-				Image image = gameManager.imageManager.getImage(name2);
+			foreach(string imageName in nameList){
+				Image image = gameManager.imageManager.getImage(imageName);
 				float x = posX;
 				float y = -0.1f;
 				float z = 0.0f;

@@ -34,8 +34,8 @@ namespace Novel{
 				nameList.Add(name);
 			}
 
-			foreach(string name2 in nameList){
-				Image image = gameManager.imageManager.getImage(name2);
+			foreach(string imageName in nameList){
+				Image image = gameManager.imageManager.getImage(imageName);
 				//x,y,z座標は指定がなければ画像側の設定値を使う。
 
 				float x = param["x"] != string.Empty ? float.Parse(param["x"]) : float.Parse(image.getParam("x"));
@@ -62,7 +62,7 @@ namespace Novel{
 
 				// After a clear, the gallery button gets the title_Gallery storage before it is
 				// shown.
-				if(tag == "button" &&  name2 == "button_Gallery" && ClearChecker.Instance.getIsClear() ){
+				if(tag == "button" &&  imageName == "button_Gallery" && ClearChecker.Instance.getIsClear() ){
 					gameManager.startTag("[image_mod name=\"button_Gallery\" storage=\"title_Gallery\"]");
 				}
 
