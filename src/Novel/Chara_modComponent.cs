@@ -61,7 +61,6 @@ namespace Novel{
 
 			foreach(string imageName in nameList){
 				Image image = gameManager.imageManager.getImage(imageName);
-				float x = posX;
 				float y = -0.1f;
 				float z = 0.0f;
 				float time = 1.0f;
@@ -71,9 +70,9 @@ namespace Novel{
 				// A first appearance passes 0 as the animation type; moves of characters already
 				// shown pass 1.
 				if(firstShow){
-					image.animPosition(new Vector3(x,y,z),time,0.0f,"easeInOutCirc");
+					image.animPosition(new Vector3(posX,y,z),time,0.0f,"easeInOutCirc");
 				}else{
-					image.animPosition(new Vector3(x,y,z),time,type,"easeInOutCirc");
+					image.animPosition(new Vector3(posX,y,z),time,type,"easeInOutCirc");
 				}
 
 

@@ -45,7 +45,6 @@ namespace Novel{
 
 			foreach(string imageName in nameList){
 				Image image = gameManager.imageManager.getImage(imageName);
-				float x = posX;
 				float y = -0.1f;
 				float z = 0.0f;
 				float time = 1.0f;
@@ -53,7 +52,7 @@ namespace Novel{
 				// Each moved image reports back through finishAnimation, which advances the
 				// script.
 				image.getObject().animCompleteDeletgate = new CompleteDelegate(finishAnimation);
-				image.animPosition(new Vector3(x,y,z),time,type,"easeInOutCirc");
+				image.animPosition(new Vector3(posX,y,z),time,type,"easeInOutCirc");
 			}
 
 		}
