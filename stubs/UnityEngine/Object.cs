@@ -100,6 +100,11 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
+		internal void StartOnce(){
+			if(started) return;
+			started = true;
+			Call("Start");
+		}
 		public static void print(object message){ Debug.Log(message); }
 	}
 
@@ -159,19 +164,13 @@ namespace UnityEngine {
 			// any Update; one added during the frame starts before its first Update.
 			foreach(GameObject g in objects.ToArray()){
 				foreach(MonoBehaviour m in g.GetComponents<MonoBehaviour>()){
-					if(m.enabled && !m.destroyed && !m.started){
-						m.started = true;
-						m.Call("Start");
-					}
+					if(m.enabled && !m.destroyed) m.StartOnce();
 				}
 			}
 			foreach(GameObject g in objects.ToArray()){
 				foreach(MonoBehaviour m in g.GetComponents<MonoBehaviour>()){
 					if(!m.enabled || m.destroyed) continue;
-					if(!m.started){
-						m.started = true;
-						m.Call("Start");
-					}
+					m.StartOnce();
 					m.Call("Update");
 				}
 			}
